@@ -27,7 +27,8 @@ public class Loading : MonoBehaviour {
     //场景加载
     IEnumerator LoadScene()
     {
-        AsyncOperation asyncLoad = SceneManager.LoadSceneAsync(sceneName);
+        // The target set by Globe or the menu comes first; sceneName is the fallback.
+        AsyncOperation asyncLoad = SceneManager.LoadSceneAsync(string.IsNullOrEmpty(Globe.nextSceneName) ? sceneName : Globe.nextSceneName);
 
         while (!asyncLoad.isDone)
         {

@@ -48,11 +48,11 @@ public class MusicDancesingleton : MonoBehaviour
         }
        else if (a == 1)
         {
-            MusicNow = Music1;
+            MusicNow = Music2;
         }
         else if (a == 2)
         {
-            MusicNow = Music2;
+            MusicNow = Music3;
         }
 
       

@@ -3,6 +3,24 @@ using UnityEngine.UI;
 using DG.Tweening;
 
 /// <summary>
+/// 左右移动方向
+/// </summary>
+public enum Direction
+{
+    left,
+    right
+}
+
+/// <summary>
+/// 上下漂移方向
+/// </summary>
+public enum Direction01
+{
+    up,
+    down
+}
+
+/// <summary>
 /// Hops a popcorn piece sideways in per-frame steps and reverses after frontMove units of
 /// horizontal travel.
 /// </summary>

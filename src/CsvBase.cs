@@ -1,0 +1,6 @@
+/// <summary>
+/// CsvMgr.GetData 的行类型基类
+/// </summary>
+public class CsvBase
+{
+}
