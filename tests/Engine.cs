@@ -69,11 +69,19 @@ public abstract class EngineTest
         Host.Frame();
     }
 
+    protected static void TapAt(float x, float y, int button = 0)
+    {
+        Host.Tap(new Vector2(x, y), button);
+        Host.Frame();
+    }
+
     protected static void Press(KeyCode key)
     {
         Host.PressKey(key);
         Host.Frame();
     }
+
+    protected static string ActiveScene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
     protected static float ZAngle(Transform t) => 2 * System.MathF.Atan2(t.rotation.z, t.rotation.w) * 180 / System.MathF.PI;
 }
