@@ -97,9 +97,7 @@ public class ButtonGameTests : EngineTest
     public void WindChimeSwingsIgnoresTapsForFiveSecondsThenRewinds()
     {
         GameObject chime = Obj("Chime");
-        DOTweenAnimation swing = chime.AddComponent<DOTweenAnimation>();
-        swing.animationType = DOTweenAnimation.AnimationType.LocalRotate;
-        swing.endValue = new Vector3(0, 0, 30);
+        Tween(chime, DOTweenAnimation.AnimationType.LocalRotate, new Vector3(0, 0, 30));
         GameObject bell = Btn("Bell", chime.transform, 500, 500);
         AudioSource sound = Sound();
         Set(bell.AddComponent<WindChimeButton>(), "windChimeMusic01", sound);

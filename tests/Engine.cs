@@ -1,5 +1,6 @@
 // Test helpers: build objects as a scene holds them and drive the engine stand-in's frames.
 using System.Reflection;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -79,6 +80,14 @@ public abstract class EngineTest
     {
         Host.PressKey(key);
         Host.Frame();
+    }
+
+    protected static bool Shown(Transform t) => t.gameObject.activeSelf;
+
+    protected static void Tween(GameObject go, DOTweenAnimation.AnimationType type, Vector3 endValue)
+    {
+        DOTweenAnimation tween = go.AddComponent<DOTweenAnimation>();
+        (tween.animationType, tween.endValue) = (type, endValue);
     }
 
     protected static string ActiveScene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;

@@ -7,8 +7,6 @@ using Xunit;
 // The games, each as its scene joins the scripts.
 public class GameTests : EngineTest
 {
-    static bool Shown(Transform t) => t.gameObject.activeSelf;
-
     [Fact]
     public void EmoticonsSpawnAtTheEdgesMoveAndScoreWhenTapped()
     {
@@ -61,9 +59,7 @@ public class GameTests : EngineTest
         }
         GameObject finish = Obj("Finish"), score = Obj("Score");
         finish.SetActive(false);
-        DOTweenAnimation grow = score.AddComponent<DOTweenAnimation>();
-        grow.animationType = DOTweenAnimation.AnimationType.Scale;
-        grow.endValue = new Vector3(2, 2, 2);
+        Tween(score, DOTweenAnimation.AnimationType.Scale, new Vector3(2, 2, 2));
         score.AddComponent<DOTweenPath>().wayPoints = new[] { new Vector3(100, 0, 0), new Vector3(100, 50, 0) };
         Set(restart, "ScoreImage", score);
         Set(restart, "finishImage", finish);
@@ -140,9 +136,7 @@ public class GameTests : EngineTest
     public void BrokenGlassRestartsItsTweenPlaysAndHidesTheButtonForThreeSeconds()
     {
         GameObject glass = Obj("Glass");
-        DOTweenAnimation crack = glass.AddComponent<DOTweenAnimation>();
-        crack.animationType = DOTweenAnimation.AnimationType.Scale;
-        crack.endValue = new Vector3(3, 3, 3);
+        Tween(glass, DOTweenAnimation.AnimationType.Scale, new Vector3(3, 3, 3));
         GameObject button = Btn("Button", null, 500, 500);
         GlassBroken broken = button.AddComponent<GlassBroken>();
         AudioSource sound = Sound();

@@ -178,8 +178,6 @@ public class MushroomAndTuneTests : EngineTest
         Assert.True(notes[2].isPlaying);
     }
 
-    static bool Shown(Transform t) => t.gameObject.activeSelf;
-
     static MusicDancesingleton BuildTuneGame()
     {
         MusicDancesingleton tune = Obj("Tune").AddComponent<MusicDancesingleton>();
