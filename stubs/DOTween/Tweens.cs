@@ -15,7 +15,7 @@ namespace DG.Tweening
         internal Action<float> apply;
         internal bool killed;
 
-        public void Kill() => killed = true;
+        internal void Kill() => killed = true;
     }
 
     public static class ShortcutExtensions

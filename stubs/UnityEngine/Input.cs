@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow }
+    public enum KeyCode { Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
