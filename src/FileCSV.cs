@@ -12,7 +12,8 @@ public enum LanguageType
 /// </summary>
 public static class FileCSV
 {
-    private static Dictionary<int, StructDefine.TxtCsv> txtTable;
+    private static List<string> chineseList;
+    private static List<string> englishList;
 
     /// <summary>
     /// English when the node is "1", the same rule CsvMgr uses for true.
@@ -29,12 +30,14 @@ public static class FileCSV
     {
         get
         {
-            if (txtTable == null)
+            // The table is read once; each language's list is built then, in ID order.
+            if (chineseList == null)
             {
-                txtTable = CsvMgr.GetData<StructDefine.TxtCsv>("Txt");
+                List<StructDefine.TxtCsv> rows = CsvMgr.GetData<StructDefine.TxtCsv>("Txt").OrderBy(row => row.Key).Select(row => row.Value).ToList();
+                chineseList = rows.Select(row => row.Chinese).ToList();
+                englishList = rows.Select(row => row.English).ToList();
             }
-            bool english = LanguageType == LanguageType.English;
-            return txtTable.OrderBy(row => row.Key).Select(row => english ? row.Value.English : row.Value.Chinese).ToList();
+            return LanguageType == LanguageType.English ? englishList : chineseList;
         }
     }
 }
