@@ -87,8 +87,8 @@ public class CsvMgr
                         _info.SetValue(_csv, 0f, null);
                         break;
                     }
-                    // float.Parse follows the current culture's decimal separator.
-                    _info.SetValue(_csv, float.Parse(_data), null);
+                    // Tables use '.' as the decimal point, whatever the system's culture.
+                    _info.SetValue(_csv, float.Parse(_data, System.Globalization.CultureInfo.InvariantCulture), null);
                     break;
                 case "Int32[]":
                     int[] intArr;
@@ -148,7 +148,7 @@ public class CsvMgr
                         floatArr = new float[strArr.Length];
                         for (int i = 0; i < strArr.Length; i++)
                         {
-                            floatArr[i] = float.Parse(strArr[i]);
+                            floatArr[i] = float.Parse(strArr[i], System.Globalization.CultureInfo.InvariantCulture);
                         }
                     }
                     else

@@ -60,7 +60,7 @@ public class GameManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        if (targetSceneIndex != -1)
+        if (targetSceneIndex > 0)
         {
             Debug.Log(targetSceneIndex);
 

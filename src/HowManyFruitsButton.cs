@@ -47,7 +47,6 @@ public class HowManyFruitsButton : MonoBehaviour
         getFruitNum = findScript.GetComponent<HowManyFruitsMain>().whichFruit;
         // Reordering the buttons changes which picture counts as correct.
         pictureNum = transform.GetSiblingIndex();
-        JudgePicture();
     }
 
     /// <summary>

@@ -53,6 +53,8 @@ public class IspointerOverUI : MonoBehaviour {
 
 
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
+            // With no finger on the screen there is no touch 0 to read.
+            if (Input.touchCount == 0) return;
             JudgeIsHitUI();
             // Touch hit or miss is judged by the latched isHitOnUI, not by where the finger is at
             // release.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using IxdaRen.DynamicWaterSystem;
 using UnityEngine;
@@ -29,6 +30,8 @@ public class DataTests : EngineTest
             "7,3,apple,1,1.5,1|2|3,a|b,1|0,0.5|2",
             "9,,,true,,,,,",
         });
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         try
         {
             Dictionary<int, CsvRow> rows = CsvMgr.GetData<CsvRow>("TestRows");
@@ -46,6 +49,7 @@ public class DataTests : EngineTest
         }
         finally
         {
+            CultureInfo.CurrentCulture = culture;
             File.Delete(file);
         }
     }

@@ -149,6 +149,9 @@ public class ProgramTests : EngineTest
         Press(KeyCode.RightArrow);
         Host.Run(1f);
         Assert.Equal(1f, GameObject.Find("Grid2").GetComponent<CanvasGroup>().alpha);
+        SceneManager.LoadScene("MainScene");
+        Host.Run(1f);
+        Assert.Equal("公司名称", TextOf("ComName"));
     }
 
     [Fact]
