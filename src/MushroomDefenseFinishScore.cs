@@ -25,9 +25,9 @@ public class MushroomDefenseFinishScore : MonoBehaviour
     private void Start()
     {
         scoreSumf = MushroomDefenseScore.singleton.scoreSum;
-        // Integer division already floors, so 37 gives tens 3 and units 7. A score of 100 or more
+        // For example, 37 gives tens 3 and units 7. A score of 100 or more
         // needs a child beyond index 9.
-        int GetScore = (int)Mathf.Floor(scoreSumf / 10);
+        int GetScore = scoreSumf / 10;
         int GetScore2 = scoreSumf % 10;
         Instantiate(scoreP.GetChild(GetScore), position0);
         Instantiate(scoreP.GetChild(GetScore2), position00);

@@ -44,7 +44,7 @@ public class MushroomDefenseMove : MonoBehaviour
         else if (distance > 500) speed = 4;
         else speed = 3;
 
-        DG.Tweening.ShortcutExtensions.DOMoveX(transform, xp, speed);
+        transform.DOMoveX(xp, speed);
 
         targetP = transform.parent.parent.GetChild(selfX).position.x;
 
@@ -64,7 +64,7 @@ public class MushroomDefenseMove : MonoBehaviour
         // Waits for arrival plus 2 seconds of eating. The exit tween always ends 10 seconds after
         // start, and destruction follows at 12.
         yield return new WaitForSeconds(speed + 2f);
-        DG.Tweening.ShortcutExtensions.DOMoveX(transform, targetP, 8f - speed);
+        transform.DOMoveX(targetP, 8f - speed);
 
         Destroy(gameObject, 10f - speed);
     }

@@ -46,7 +46,7 @@ public class MushroomDefenseScore : MonoBehaviour
         sound.Play();
         scoreSum++;
         // For example, 23 shows 2 and 3. Past 99, scoreP needs a child at index 10 or more.
-        int GetScore = (int)Mathf.Floor(scoreSum / 10);
+        int GetScore = scoreSum / 10;
         int GetScore2 = scoreSum % 10;     
         score0 = Instantiate(scoreP.GetChild(GetScore), position0);
         score00 = Instantiate(scoreP.GetChild(GetScore2), position00);

@@ -67,13 +67,13 @@ public class MushroomTimerSum : MonoBehaviour
         }
         alltimer--;
         // For example, 75 gives minutes 1, shown as 0 and 1, and seconds 15, shown as 1 and 5.
-        int getAll = (int)Mathf.Floor(alltimer / 60);
-        int getAlltamerf = (int)Mathf.Floor(getAll / 10);
+        int getAll = alltimer / 60;
+        int getAlltamerf = getAll / 10;
         int getAlltamerf2 = getAll % 10;
 
         int minusAlltimer = alltimer % 60;
 
-        int getFircond = (int)Mathf.Floor(minusAlltimer / 10);
+        int getFircond = minusAlltimer / 10;
         int getSecend= minusAlltimer % 10;
 
         // Each digit is the TimerP child whose index equals the digit, placed at a fixed position
