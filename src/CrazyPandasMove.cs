@@ -82,11 +82,11 @@ public class CrazyPandasMove : MonoBehaviour
         }
         onTheMove = true;
 
-        Transform xx = transform.parent.parent;
+        Transform grandparent = transform.parent.parent;
 
         // The score popup is spawned at the grandparent, outside the panda object that is
         // destroyed below.
-        score01 = Instantiate(score, xx.position, xx.rotation, xx);
+        score01 = Instantiate(score, grandparent.position, grandparent.rotation, grandparent);
         sumScores();
 
         Destroy(gameObject.transform.parent.gameObject, 1.5f);

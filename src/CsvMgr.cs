@@ -18,7 +18,7 @@ public class CsvMgr
 
         string[] lines = File.ReadAllLines(filePath);
         //读取标识符
-        string[] Indefiter = lines[0].Split(',');
+        string[] headers = lines[0].Split(',');
 
         for (int j = 1; j < lines.Length; j++)
         {
@@ -31,7 +31,7 @@ public class CsvMgr
             {
                 // Cells map to header names by position, so a row with more cells than the header
                 // throws.
-                dic[key][Indefiter[i]] = row[i];
+                dic[key][headers[i]] = row[i];
             }
 
         }

@@ -264,8 +264,8 @@ public class GameManager : MonoBehaviour
         // 3.
         int g = targetSceneIndex - 1;
         int newTypeIndex = g / 10;//返回之前选中游戏分组组赋值给currentTypeIndex
-        int newCurrentTypeIndex = g % 10;//分类赋值给点击的preIndex   
-        Debug.Log(newTypeIndex + "***" + newCurrentTypeIndex);
+        int newGameIndex = g % 10;//分类赋值给点击的preIndex   
+        Debug.Log(newTypeIndex + "***" + newGameIndex);
         //设置分类按钮
         moveObj.DOLocalMoveX(titleParent.GetChild(newTypeIndex).localPosition.x, 0.5f);
         //设置游戏分类
@@ -278,7 +278,7 @@ public class GameManager : MonoBehaviour
             allGameGrid.GetChild(newTypeIndex).GetComponent<CanvasGroup>().DOFade(1, 0.5f);
 
         }
-        allGameGrid.GetChild(newTypeIndex).GetChild(newCurrentTypeIndex).DOScale(1.25f, 0.25f);
+        allGameGrid.GetChild(newTypeIndex).GetChild(newGameIndex).DOScale(1.25f, 0.25f);
     }
 
 

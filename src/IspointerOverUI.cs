@@ -13,8 +13,8 @@ public class IspointerOverUI : MonoBehaviour {
     public Text IshitText;
     private int TimeCount;
     private float Timef;
-    private int PointUICOunt;
-    private int HItCOunt;
+    private int PointUICount;
+    private int HitCount;
     private int AllHitUICount;
 
     private bool isHitOnUI;
@@ -47,7 +47,7 @@ public class IspointerOverUI : MonoBehaviour {
         TimeCountUI.text = TimeCount.ToString();
         HitText.text = HitUICount.ToString();
         UnHitText.text = UnHitUICount.ToString();
-        HitCountText.text = HItCOunt.ToString();
+        HitCountText.text = HitCount.ToString();
         AllHitUICountText.text = AllHitUICount.ToString();
         IshitText.text = "Ishit=" + isHitOnUI.ToString();
 
@@ -80,8 +80,8 @@ public class IspointerOverUI : MonoBehaviour {
             }
             // Counts frames spent hovering over UI, not separate hovers.
             if (EventSystem.current.IsPointerOverGameObject()) {
-                PointUICOunt++;
-                print(PointUICOunt);
+                PointUICount++;
+                print(PointUICount);
             }
         }
     }

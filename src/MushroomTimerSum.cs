@@ -67,21 +67,21 @@ public class MushroomTimerSum : MonoBehaviour
         }
         alltimer--;
         // For example, 75 gives minutes 1, shown as 0 and 1, and seconds 15, shown as 1 and 5.
-        int getAll = alltimer / 60;
-        int getAlltamerf = getAll / 10;
-        int getAlltamerf2 = getAll % 10;
+        int minutes = alltimer / 60;
+        int minuteTens = minutes / 10;
+        int minuteUnits = minutes % 10;
 
-        int minusAlltimer = alltimer % 60;
+        int seconds = alltimer % 60;
 
-        int getFircond = minusAlltimer / 10;
-        int getSecend= minusAlltimer % 10;
+        int secondTens = seconds / 10;
+        int secondUnits= seconds % 10;
 
         // Each digit is the TimerP child whose index equals the digit, placed at a fixed position
         // under TimerP's parent.
-        o1 = Instantiate(TimerP.GetChild(getAlltamerf), position0.position,position0.rotation,TimerP.parent);
-        o2 = Instantiate(TimerP.GetChild(getAlltamerf2), position00.position, position00.rotation, TimerP.parent);
-        o3 = Instantiate(TimerP.GetChild(getFircond), position000.position, position000.rotation, TimerP.parent);
-        o4 = Instantiate(TimerP.GetChild(getSecend), position0000.position, position0000.rotation, TimerP.parent);
+        o1 = Instantiate(TimerP.GetChild(minuteTens), position0.position,position0.rotation,TimerP.parent);
+        o2 = Instantiate(TimerP.GetChild(minuteUnits), position00.position, position00.rotation, TimerP.parent);
+        o3 = Instantiate(TimerP.GetChild(secondTens), position000.position, position000.rotation, TimerP.parent);
+        o4 = Instantiate(TimerP.GetChild(secondUnits), position0000.position, position0000.rotation, TimerP.parent);
 
         // Stopping here keeps the count from going below zero.
         if (alltimer == 0)

@@ -40,8 +40,8 @@ public class NewMusicDanceButton : MonoBehaviour
             if (NewMusicDanceSingleton.singleton.musicNowNumber != 13)
             {
                 // Any of the 16 keys may be lit next, including this one.
-                int GetText = Random.Range(0, 16);
-                NewMusicDanceSingleton.singleton.KeyBoard[GetText].transform.GetChild(0).gameObject.SetActive(true);
+                int GetKey = Random.Range(0, 16);
+                NewMusicDanceSingleton.singleton.KeyBoard[GetKey].transform.GetChild(0).gameObject.SetActive(true);
             }
 
         }

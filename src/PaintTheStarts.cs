@@ -39,13 +39,13 @@ public class PaintTheStarts : MonoBehaviour
             int GetTexture = Random.Range(0, 8);
             float GetZ = Random.Range(0, 360);
             // Needs 8 star prefabs and 3 sounds. Input.mousePosition is in screen pixels.
-            var me = Instantiate(stars[GetTexture], Input.mousePosition,stars[GetTexture].transform.rotation, starsp);
-            me.transform.Rotate(0, 0, GetZ);
+            var star = Instantiate(stars[GetTexture], Input.mousePosition,stars[GetTexture].transform.rotation, starsp);
+            star.transform.Rotate(0, 0, GetZ);
             int GetMusic = Random.Range(0, 3);
             starsMusics[GetMusic].Play();
 
             // Each star is removed after 3 seconds.
-            Destroy(me, 3);
+            Destroy(star, 3);
         }
 
         if(!canCreat)

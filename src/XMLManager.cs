@@ -131,8 +131,8 @@ public class XMLManager {
     /// under root yields root/a/b and returns b. An empty path returns parent.
     /// </summary>
     public static XmlNode CreatPathNode(XmlDocument xml, XmlNode parent, string xpath) {
-        List<string> xnameLIst = new List<string>(xpath.Trim(new char[] { '/' }).Split('/'));
-        string curNode = xnameLIst[0];
+        List<string> xnameList = new List<string>(xpath.Trim(new char[] { '/' }).Split('/'));
+        string curNode = xnameList[0];
         if (string.IsNullOrEmpty(curNode)) {
             return parent;
         }
@@ -140,8 +140,8 @@ public class XMLManager {
         if (pNode == null) {
             pNode = parent.AppendChild(xml.CreateElement(curNode));
         }
-        xnameLIst.RemoveAt(0);
-        string childNodes = string.Join("/", xnameLIst.ToArray());
+        xnameList.RemoveAt(0);
+        string childNodes = string.Join("/", xnameList.ToArray());
 
         return CreatPathNode(xml, pNode, childNodes);
     }

@@ -60,7 +60,7 @@ public class ToolTests : EngineTest
         SceneBuilder.UI<Image>("Panel", null, 500, 500);
         Host.MoveMouse(new Vector2(500, 500));
         Host.Run(0.5f);
-        Assert.Equal(15, Get<int>(counter, "PointUICOunt"));
+        Assert.Equal(15, Get<int>(counter, "PointUICount"));
         TapAt(500, 500);
         TapAt(1000, 900);
         TapAt(1000, 900);
